@@ -38,10 +38,29 @@ static class Game
         return Program.Start();
     }
 
-    public static string Play()
+    public static string Play(params int[] savedScores)
     {
-        Start();
+        Start(savedScores);
         return Do("click Play", "wait 6");
+    }
+
+    public static string Score(int floors)
+    {
+        string screen = null;
+        for (int i = 0; i < floors; i++)
+        {
+            screen = Do("wait 1.7", "touch ScoreTrigger");
+        }
+        return screen;
+    }
+
+    public static GameObject WaitFor(string name)
+    {
+        for (int i = 0; i < 60 && !Engine.Objects.Any(o => o.name == name); i++)
+        {
+            Do("wait 0.5");
+        }
+        return Find(name);
     }
 
     public static string Do(params string[] commands)

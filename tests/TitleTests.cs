@@ -3,6 +3,52 @@ using Xunit;
 public class TitleTests
 {
     [Fact]
+    public void HoverSelectsAButtonAndAClearedSelectionComesBack()
+    {
+        Assert.Contains("selected Play", Game.Start());
+        Assert.Contains("selected Ranking", Game.Do("hover Ranking"));
+        Assert.Contains("selected Ranking", Game.Do("click"));
+    }
+
+    [Fact]
+    public void HowToPlayOpensTurnsThePageAndClosesBackToItsButton()
+    {
+        Game.Start();
+        string screen = Game.Do("click HowToPlay");
+        Assert.Contains("panel HowToPlay1", screen);
+        Assert.Contains("selected none", screen);
+        screen = Game.Do("press enter");
+        Assert.Contains("panel HowToPlay2", screen);
+        Assert.DoesNotContain("panel HowToPlay1", screen);
+        screen = Game.Do("press escape");
+        Assert.DoesNotContain("panel HowToPlay", screen);
+        Assert.Contains("selected HowToPlay", screen);
+    }
+
+    [Fact]
+    public void RankingShowsTheFiveBestSavedScoresBestFirst()
+    {
+        Game.Start(3, 12, 7, 1, 9);
+        string screen = Game.Do("click Ranking");
+        Assert.Contains("panel Ranking", screen);
+        Assert.Contains("text RankingText: 12 / 9 / 7 / 3 / 1", screen);
+        Assert.DoesNotContain("panel Ranking", Game.Do("press escape"));
+    }
+
+    [Fact]
+    public void ExitQuits()
+    {
+        Game.Start();
+        Assert.EndsWith("\nquit", Game.Do("click Exit"));
+    }
+
+    [Fact]
+    public void TitleMusicPlays()
+    {
+        Assert.Contains("music BGM playing", Game.Start());
+    }
+
+    [Fact]
     public void PlayFadesOutLoadsTheGameAndFadesBackIn()
     {
         Game.Start();
