@@ -66,7 +66,7 @@ public class StageTests
     }
 
     [Fact]
-    public void FromLevelThreeBatsChaseAndSnakesPatrolAndBothHurt()
+    public void FromLevelThreeBatsAndSnakesComeChaseOrPatrolAndHurt()
     {
         Game.Play();
         Game.Score(10);
@@ -88,6 +88,8 @@ public class StageTests
         Vector3 left = bat.transform.position;
         Game.Do("wait 0.5");
         Assert.Equal(left, bat.transform.position);
+        Game.Do("move Main Camera 0 -200", "wait 3");
+        Assert.Contains(Engine.Objects, o => o.name == "Bat(Clone)" && o.transform.position.y < -20f);
     }
 
     [Fact]

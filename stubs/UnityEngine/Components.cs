@@ -130,7 +130,7 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public bool loop;
-        public float time;
+        float time;
         bool playing, paused;
 
         public bool isPlaying => playing && !paused;
