@@ -103,7 +103,7 @@ public static class Program
 
     static GameObject Find(string name)
     {
-        return Engine.Objects.FirstOrDefault(o => o.name == name) ?? throw new ArgumentException("no active object " + name);
+        return GameObject.Find(name) ?? throw new ArgumentException("no active object " + name);
     }
 
     public static string Screen()

@@ -56,7 +56,7 @@ static class Game
 
     public static GameObject WaitFor(string name)
     {
-        for (int i = 0; i < 60 && !Engine.Objects.Any(o => o.name == name); i++)
+        for (int i = 0; i < 60 && GameObject.Find(name) == null; i++)
         {
             Do("wait 0.5");
         }
@@ -78,6 +78,6 @@ static class Game
 
     public static GameObject Find(string name)
     {
-        return Engine.Objects.First(o => o.name == name);
+        return GameObject.Find(name) ?? throw new InvalidOperationException("no active object " + name);
     }
 }
