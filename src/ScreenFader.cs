@@ -26,7 +26,7 @@ public class ScreenFader : MonoBehaviour
 
     void OnGUI()
     {
-        if (toblack)
+        if (toblack && Event.current.type == EventType.Repaint)
         {
             isFadering = true;
             alpha += toblackspeed * Time.deltaTime;
@@ -47,7 +47,7 @@ public class ScreenFader : MonoBehaviour
             }
         }
 
-        if (comebackAlpha)
+        if (comebackAlpha && Event.current.type == EventType.Repaint)
         {
             isFadering = true;
             alpha -= toblackspeed * Time.deltaTime;

@@ -176,7 +176,20 @@ namespace UnityEngine
 
         public static void DrawTexture(Rect position, Texture image)
         {
-            drawnAlpha = color.a;
+            if (Event.current.type == EventType.Repaint)
+                drawnAlpha = color.a;
         }
+    }
+
+    public enum EventType
+    {
+        Layout,
+        Repaint
+    }
+
+    public class Event
+    {
+        public static Event current = new Event();
+        public EventType type;
     }
 }
