@@ -44,11 +44,11 @@ public class TilemapGenetator : MonoBehaviour
     float torchXPos;    //Current Torch X-Position(same for (Minus * -1)   
     float torchYPos;    //CUrrent Torch Y-Position(follow Tilemap)
 
-    bool hasBegined;
+    bool hasBegun;
     bool havePlatform;
     bool haveSpikes;
 
-    GameObject toDestoryPlatform;
+    GameObject toDestroyPlatform;
     Queue<GameObject> qu;
     void Start()
     {
@@ -60,7 +60,7 @@ public class TilemapGenetator : MonoBehaviour
         yPos1 = Random.Range(-5,-7);
         yPos2 = -7;
         yPos3 = 6;
-        hasBegined = false;
+        hasBegun = false;
         havePlatform = false;
 
         torchXPos = -8.86f;
@@ -86,18 +86,18 @@ public class TilemapGenetator : MonoBehaviour
         {
             GenerateBackGroundTile();
 
-            if (hasBegined == true)
+            if (hasBegun == true)
             {
                 ClearTile();
             }
 
-            hasBegined = true;
+            hasBegun = true;
         }
         if (Camera.transform.position.y - torchYPos <= 7)
         {
             GenerateTorch();
         }
-        DestoryPlatform();
+        DestroyPlatform();
     }
 
 
@@ -294,22 +294,22 @@ public class TilemapGenetator : MonoBehaviour
     }
 
 
-    void DestoryPlatform()
+    void DestroyPlatform()
     {
         if (qu.Count > 0)
         {
-            toDestoryPlatform = qu.Peek();
+            toDestroyPlatform = qu.Peek();
             // Already destroyed elsewhere
-            if(toDestoryPlatform == null)
+            if(toDestroyPlatform == null)
             {
                 qu.Dequeue();
                 return;
             }
 
-            if (toDestoryPlatform.transform.position.y - Camera.transform.position.y >= 7)
+            if (toDestroyPlatform.transform.position.y - Camera.transform.position.y >= 7)
             {
                 qu.Dequeue();
-                Destroy(toDestoryPlatform);
+                Destroy(toDestroyPlatform);
             }
 
         }
