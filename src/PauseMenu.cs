@@ -38,7 +38,7 @@ public class PauseMenu : MonoBehaviour {
 
 	void PauseControl()
     {
-        if (PlayerHealth.isAlive && !ScreenFader.isFadering)
+        if (PlayerHealth.isAlive && !ScreenFader.isFading)
         {
             if (isGamePaused)
             {

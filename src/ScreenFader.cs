@@ -5,7 +5,7 @@ public class ScreenFader : MonoBehaviour
 {
     public Texture img;
     public float toblackspeed;
-    public static bool isFadering;
+    public static bool isFading;
 
     private static bool toblack;//change sceneNumber
     private static bool comebackAlpha;
@@ -15,7 +15,7 @@ public class ScreenFader : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        isFadering = false;
+        isFading = false;
     }
 
     // Update is called once per frame
@@ -28,7 +28,7 @@ public class ScreenFader : MonoBehaviour
     {
         if (toblack && Event.current.type == EventType.Repaint)
         {
-            isFadering = true;
+            isFading = true;
             alpha += toblackspeed * Time.deltaTime;
 
             if (alpha >= 1f)
@@ -49,12 +49,12 @@ public class ScreenFader : MonoBehaviour
 
         if (comebackAlpha && Event.current.type == EventType.Repaint)
         {
-            isFadering = true;
+            isFading = true;
             alpha -= toblackspeed * Time.deltaTime;
             if (alpha <= 0f)
             {
                 comebackAlpha = false;
-                isFadering = false;
+                isFading = false;
             }
         }
         GUI.color = new Color(GUI.color.r, GUI.color.g, GUI.color.b, alpha);
