@@ -101,8 +101,7 @@ public class MainMenu : MonoBehaviour
     {
         for (int i = 1; i <= 5; i++)
         {
-            int tmp = PlayerPrefs.GetInt("PlayerScore" + i.ToString());
-            playerScores.Add(tmp);
+            playerScores.Add(PlayerPrefs.GetInt("PlayerScore" + i.ToString()));
         }
         //reverse
         playerScores.Sort((a, b) => b.CompareTo(a));

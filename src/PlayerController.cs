@@ -111,8 +111,7 @@ public class PlayerController : MonoBehaviour
                 {
                     at.SetBool("DoubleJump", true);
                     at.SetBool("Fall", false);
-                    Vector2 DoubleJump = new Vector2(rb.velocity.x, jumpSpeed);
-                    rb.velocity = DoubleJump;
+                    rb.velocity = new Vector2(rb.velocity.x, jumpSpeed);
                     canDoubleJump = false;
                 }
             }
