@@ -21,8 +21,8 @@ public class HealthBar : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // The float casts avoid integer division: 3 of 10 fills 0.3, not 0.
-        healthBar.fillAmount = (float)healthCurrent / (float)healthMax;
+        // The float cast avoids integer division: 3 of 10 fills 0.3, not 0.
+        healthBar.fillAmount = (float)healthCurrent / healthMax;
         healthText.text = healthCurrent.ToString() + "/" + healthMax.ToString();
     }
 }

@@ -71,7 +71,7 @@ public class PlayerHealth : MonoBehaviour
     {
         isAlive = false;
         at.SetTrigger("Death");
-        rb.velocity = new Vector2(0f, 0f);
+        rb.velocity = Vector2.zero;
         Destroy(this.gameObject, 1f);
 
         endScore = ScoreText.score;
