@@ -28,7 +28,7 @@ public class Bat : Enemy
         // Enemy Updateも呼び出し
         base.Update();
 
-        // プレイヤーが殺されるとU n a s s i g n e dになる
+        // プレイヤーが殺されるとUnassignedになる
         if(playerTransform!=null){
             // プレイヤーと自分(コウモリ)の距離
             float distance = (transform.position - playerTransform.position).sqrMagnitude;

@@ -37,10 +37,10 @@ public class InitButton : MonoBehaviour
     public void StartSet(){
         /*
         OnDisableでSetNullを実行してから、Update直後に何かボタン選択がなされていて、currentSelectedGameObjectがnullじゃない
-        →この_ => ボタン選択した際に、lastSelectに選択したボタンを格納する
+        →ボタン選択した際に、lastSelectに選択したボタンを格納する
 
         OnDisableでSetNullを実行してから、Update直後に何かボタン選択がなされていない、currentSelectedGameObjectがnull
-        → この_ => lastSelect（選択したばかりのボタン）に戻す
+        → lastSelect（選択したばかりのボタン）に戻す
                     → カーソルで残りボタンのどれかを選択 → EventSystemがボタンを選択 
                     → currentSelectedGameObjectが今所有しているGameObject（ボタン）を取得し、
                     → lastSelectに格納する
