@@ -8,13 +8,13 @@ public class MovingPlatform : MonoBehaviour
     public Transform[] movePos;
 
     private int i;
-    private float waitTime2;
+    private float waitCD;
 
     // Start is called before the first frame update
     void Start()
     {
         i = 1;
-        waitTime2 = waitTime1;
+        waitCD = waitTime1;
     }
 
     // Update is called once per frame
@@ -31,7 +31,7 @@ public class MovingPlatform : MonoBehaviour
                     i = 1;
                 else
                     i = 0;
-                waitTime1 = waitTime2;
+                waitTime1 = waitCD;
             }
             else
             {
